@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore;
+
+namespace Mitevex.ResourceManagement.Abstractions.Services;
+
+public interface IDbContext
+{
+    DbContext DbContext { get; }
+}
