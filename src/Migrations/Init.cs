@@ -10,8 +10,8 @@ public partial class Init : Migration
             name: "Tenants",
             columns: table => new
             {
-                Id = table.Column<Guid>(type: "uuid"),
-                Name = table.Column<string>(type: "text")
+                Id = table.Column<Guid>(),
+                Name = table.Column<string>()
             },
             constraints: table => table.PrimaryKey("PK_Tenants", x => x.Id));
 
@@ -19,12 +19,13 @@ public partial class Init : Migration
             name: "RefreshTokens",
             columns: table => new
             {
-                Id = table.Column<Guid>(type: "uuid"),
-                Token = table.Column<string>(type: "text"),
-                UserId = table.Column<Guid>(type: "uuid"),
-                IsUsed = table.Column<bool>(type: "boolean"),
-                IsRevoked = table.Column<bool>(type: "boolean"),
-                RevokedAt = table.Column<DateTimeOffset>(type: "timestamp with time zone", nullable: true)
+                Id = table.Column<Guid>(),
+                Token = table.Column<string>(),
+                UserId = table.Column<Guid>(),
+                IsUsed = table.Column<bool>(),
+                IsRevoked = table.Column<bool>(),
+                RevokedAt = table.Column<DateTimeOffset>(nullable: true),
+                RevokedReason = table.Column<string>(nullable: true)
             },
             constraints: table => table.PrimaryKey("PK_RefreshTokens", x => x.Id));
     }

@@ -46,6 +46,7 @@ public class RefreshTokenRepository : BaseRepository<RefreshToken>, IRefreshToke
 
             refreshToken.IsRevoked = true;
             refreshToken.RevokedAt = DateTimeOffset.UtcNow;
+            refreshToken.RevokedReason = revokedReason;
             await _db.DbContext.SaveChangesAsync();
             return true;
         }
@@ -60,6 +61,7 @@ public class RefreshTokenRepository : BaseRepository<RefreshToken>, IRefreshToke
             {
                 token.IsRevoked = true;
                 token.RevokedAt = DateTimeOffset.UtcNow;
+                token.RevokedReason = revokedReason;
             }
     
             // An empty match skips the database round trip and returns zero.

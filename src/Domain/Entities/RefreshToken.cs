@@ -8,5 +8,6 @@ public class RefreshToken
     public bool IsUsed { get; set; }
     public bool IsRevoked { get; set; }
     public DateTimeOffset? RevokedAt { get; set; }
+    public string? RevokedReason { get; set; }
     public bool IsValid => !IsRevoked && !IsUsed;
 }
