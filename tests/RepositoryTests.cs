@@ -1,8 +1,7 @@
 using Microsoft.EntityFrameworkCore;
-using Mitevex.ResourceManagement.Storage.PostgreSql.Repositories;
 using Xunit;
 
-namespace Mitevex.ResourceManagement.Storage.PostgreSql.Tests;
+namespace Mitevex.ResourceManagement.Storage.PostgreSql.Repositories;
 
 public class RepositoryTests
 {
